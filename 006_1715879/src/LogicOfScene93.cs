@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 
 namespace Varwin
 {
-        public class LogicOfScene93 : SceneLogic
+        public partial class LogicOfScene93 : SceneLogic
         {
             #region Variables
         

@@ -6,6 +6,8 @@ namespace Varwin.Types.Flowers_b595c063c2264e8497b4cdc4a981eda2
 {
     public partial class FlowersWrapper : Varwin.Wrapper
     {
+        public Flowers Flowers_0;
+
         public FlowersWrapper(GameObject gameObject) : base(gameObject)
         {
             VarwinObjectDescriptor = gameObject.GetComponent<VarwinObjectDescriptor>();

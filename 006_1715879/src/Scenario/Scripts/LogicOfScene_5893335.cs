@@ -84,13 +84,11 @@ namespace Varwin
             Zadanie.ValueChanged += OnValueChanged__Zadanie;
             StartCoroutine(Procedure_7da301c9___1());
             StartCoroutine(Procedure_7da301c9___2());
-            StartCoroutine(Procedure_ff13b169___3());
-            StartCoroutine(Procedure_ff13b169___4());
-            StartCoroutine(Procedure_ff13b169___5());
-            StartCoroutine(Phase1());
+            StartCoroutine(SafeZoneLoop());
+            StartCoroutine(scriptVisualIterator());
+            StartCoroutine(Peredvigaetsia());
+            StartCoroutine(Starg());
             StartCoroutine(Procedure_2577927d___6());
-            StartCoroutine(Phase2());
-            StartCoroutine(Phase3());
         }
 
         #region Init

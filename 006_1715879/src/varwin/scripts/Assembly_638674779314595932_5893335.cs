@@ -22,10 +22,8 @@ using SensorEvent = Varwin.PUN.SensorEvent;
 
 namespace Varwin
 {
-    public class LogicOfScene93 : SceneLogic
+    public partial class LogicOfScene93 : SceneLogic
     {
-        private SceneLogic.LogicVariable Lekarstvo_2;
-        
         private System.Collections.IEnumerator Zone_0_ObjectEnteredHandler1(Wrapper zoneTarget, Wrapper sender)
         {
             IBlocklyLogger __logger1 = BlocklyLogger.EnterScope("0`5]ojvutl}62gl,ErCb");

@@ -42,6 +42,20 @@ namespace AnimalsHelperLibrary
         }
 
         [ClientRpc]
+        private void PlayOneShootClientRpc(AnimalSoundType type)
+        {
+            if (IsServer == false)
+                _targetBehaviour.PlayAudioOneShot(type);
+        }
+
+        [ClientRpc]
+        private void PlayLoopedClientRpc(AnimalSoundType type)
+        {
+            if (IsServer == false)
+                _targetBehaviour.PlayAudioLooped(type);
+        }
+
+        [ClientRpc]
         private void StopClientRpc()
         {
             if (IsServer == false)

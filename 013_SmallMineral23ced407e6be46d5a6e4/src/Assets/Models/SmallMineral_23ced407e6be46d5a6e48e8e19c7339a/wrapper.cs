@@ -12,6 +12,8 @@ namespace Varwin.Types.SmallMineral_23ced407e6be46d5a6e48e8e19c7339a
 {
 	public partial class SmallMineralWrapper : Wrapper
 	{
+		 public SmallMineral SmallMineral_0;
+
 		 public SmallMineralWrapper(GameObject gameObject) : base(gameObject)
 		 {
 		     VarwinObjectDescriptor = gameObject.GetComponent<VarwinObjectDescriptor>();

@@ -1,0 +1,7 @@
+namespace AnimalsHelperLibrary
+{
+    public enum AnimalSoundType
+    {
+        Roar
+    }
+}
