@@ -39,7 +39,7 @@ namespace Example
                     if (Play(Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(match => match.Value.Trim('"')).ToArray()))
                         state = new Dictionary<string, string>();
                 }
-                catch (Exception exception) when (!(exception is OutOfMemoryException))
+                catch (Exception exception)
                 {
                     Console.WriteLine($"  cannot do that: {exception.Message}");
                 }

@@ -41,8 +41,6 @@ namespace UnityEngine
         public override bool Equals(object other) => other is Vector3 vector && this == vector;
 
         public override int GetHashCode() => (x, y, z).GetHashCode();
-
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion

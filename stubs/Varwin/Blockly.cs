@@ -81,13 +81,14 @@ namespace Varwin
         {
             var dot = fullName.LastIndexOf('.');
             var typeName = fullName.Substring(0, dot);
-            for (Type type = null; ; typeName = ReplaceLast(typeName, '.', '+'))
+            while (true)
             {
-                type = AppDomain.CurrentDomain.GetAssemblies().Select(assembly => assembly.GetType(typeName)).FirstOrDefault(found => found != null);
+                var type = AppDomain.CurrentDomain.GetAssemblies().Select(assembly => assembly.GetType(typeName)).FirstOrDefault(found => found != null);
                 if (type != null)
                     return Enum.Parse(type, fullName.Substring(dot + 1));
                 if (!typeName.Contains('.'))
                     throw new ArgumentException($"No value is named {fullName}");
+                typeName = ReplaceLast(typeName, '.', '+');
             }
         }
 
