@@ -99,6 +99,8 @@ public class Scene93Tests
         Assert.False(DogAsleep);
         Frames.Run(1);
         Assert.True(DogAsleep);
+        Frames.Run(3);
+        Assert.Equal(2, BotSaid.Count(said => said == "К сожалению собака погибла"));
     }
 
     [Fact]

@@ -27,6 +27,8 @@ namespace Varwin
 					Collection.Get(57).VarwinBot_7da301c9_SayText("К сожалению собака погибла");
 					logger.Log(".u:pIE}L|xVY/;]MQG{!");
 					Collection.Get(25).RagdollHelper_0_Die();
+					BlocklyLogger.ExitScope(logger);
+					yield break;
 				}
 			}
 			}
