@@ -82,25 +82,25 @@ namespace Varwin
                 __blocklyLogger.Log("?2XwS#r?jbVP{,FWQkUy");
                 Collection.Get(46).GetBehaviour<MotionBehaviour>().SetPosition(DynamicCast.ConvertToVector3(-47.46452, 2.212826, 109.5312));
                 __blocklyLogger.Log("bMkfZjsp]xe!Q)|,g}QT");
-                Zhizni.Value = (dynamic)VMath.Subtraction(Zhizni.Value, 1);
+                Zhizni.Value = VMath.Subtraction(Zhizni.Value, 1);
                 __blocklyLogger.Log("d(})q4ZIlrlt4e_6F)Yl");
                 Collection.Get(53).SetTextBlockly(Zhizni.Value);
                 __blocklyLogger.Log(";[_%5)H0`tMApG9v$j.W");
-                if ((dynamic)VCompare.NotEmpty(VCompare.Equals(Zhizni.Value, 2))) {
+                if (VCompare.NotEmpty(VCompare.Equals(Zhizni.Value, 2))) {
                     __blocklyLogger.Log(":E_O?vplVV*36uIppk-L");
                     Collection.Get(57).VarwinBot_7da301c9_SayText("Ты дал собаке не правильное лекарство, ей стало хуже");
                     __blocklyLogger.Log("g?zzy{`EYC/DF]{LWi4S");
                     Collection.Get(53).SetTextBlockly(Zhizni.Value);
                 }
                 __blocklyLogger.Log("Z2tJ@9iC*P_x5VM+RBd?");
-                if ((dynamic)VCompare.NotEmpty(VCompare.Equals(Zhizni.Value, 1))) {
+                if (VCompare.NotEmpty(VCompare.Equals(Zhizni.Value, 1))) {
                     __blocklyLogger.Log("/Xlw%2i[jw1zmwNPVs~!");
                     Collection.Get(57).VarwinBot_7da301c9_SayText("Если ты еще раз ошибешься она погибнет");
                     __blocklyLogger.Log("-$Hjw}H1Ij~e9YnI$]ad");
                     Collection.Get(53).SetTextBlockly(Zhizni.Value);
                 }
                 __blocklyLogger.Log("?b]-N$(}~~q)La#{qO^r");
-                if ((dynamic)VCompare.NotEmpty(VCompare.Equals(Zhizni.Value, 0))) {
+                if (VCompare.NotEmpty(VCompare.Equals(Zhizni.Value, 0))) {
                     __blocklyLogger.Log("!TibKB=)LLVP|8(Y|xV7");
                     Collection.Get(57).VarwinBot_7da301c9_SayText("К сожалению собака погибла");
                     __blocklyLogger.Log(".9c!g`~g?=k^h.b9eatZ");

@@ -17,7 +17,7 @@ namespace Varwin
 			logger.Log("Z#8yZjr`xTje{.-(L$jx");
 			while(true)
 			{
-				yield return new WaitForSecondsRealtime(DynamicCast.ConvertToFloat((1)));
+				yield return new WaitForSecondsRealtime(DynamicCast.ConvertToFloat(1));
 				logger.Log("3S0]:psCDC=jTtvCEn8K");
 				if(VCompare.NotEmpty(VCompare.Equals(Zhizni.Value, 0)))
 				{
@@ -39,7 +39,7 @@ namespace Varwin
 			while(true)
 			{
 				logger.Log("f.]!|g^lXMyroojG~/vi");
-				yield return new WaitForSecondsRealtime(DynamicCast.ConvertToFloat((1)));
+				yield return new WaitForSecondsRealtime(DynamicCast.ConvertToFloat(1));
 				logger.Log("=7rN;A?JmvFlXsO)d0v|");
 				Obshchee_vremya.Value = VMath.Sum(Obshchee_vremya.Value, -1);
 				logger.Log("%imjnx-{%^Ach]n`^rrK");

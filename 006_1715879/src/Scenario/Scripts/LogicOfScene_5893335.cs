@@ -95,12 +95,7 @@ namespace Varwin
         protected override void Events()
         {
             IBlocklyLogger logger = BlocklyLogger.EnterScope("-1hBOQWQIJGkQt{#f*.5");
-            {
-                var collider = Collection.Get(32);
-                var collider1 = Collection.Get(46);
-                var handler = new Varwin.Public.CollisionDispatcher.CollisionHandler(CollisionHandler1);
-                Varwin.Public.CollisionDispatcher.AddCollisionStartHandler(collider, collider1, handler);
-            }
+            CollisionDispatcher.AddCollisionStartHandler(Collection.Get(32), Collection.Get(46), new CollisionDispatcher.CollisionHandler(CollisionHandler1));
             logger.Log("R%S_x`/z4AtAlP-D9RhQ"); LogicUtils.AddEventHandler(this, Collection.Get(58), "Zone_0_ObjectEntered", "Zone_0_ObjectEnteredHandler1");
             logger.Log("SGo2q5e{*-^dM.=7gl5H"); LogicUtils.AddEventHandler(this, Collection.Get(58), "Zone_0_ObjectEntered", "Zone_0_ObjectEnteredHandler2");
             BlocklyLogger.ExitScope(logger);
@@ -112,7 +107,7 @@ namespace Varwin
         private IEnumerator Procedure_7da301c9___1()
         {
             IBlocklyLogger logger = BlocklyLogger.EnterScope("oL80YO81|_olC|Vj/#N6");
-            logger.Log("cY6G~uY~mK5CqmqGA/tP"); /*GravitySetter*/((dynamic)Collection.Get(2)).GravitySetter = DynamicValueDictionary.Get("Varwin.Types.Player_02ee52372e1f4808989462dffbeee1a2.Player.Gravity.GravityOff");
+            logger.Log("cY6G~uY~mK5CqmqGA/tP"); Collection.Get(2).GravitySetter = DynamicValueDictionary.Get("Varwin.Types.Player_02ee52372e1f4808989462dffbeee1a2.Player.Gravity.GravityOff");
             BlocklyLogger.ExitScope(logger);
             yield return null;
 
@@ -125,9 +120,9 @@ namespace Varwin
         {
             IBlocklyLogger logger = BlocklyLogger.EnterScope("brn9]w:d?Ko7#{P.1I`5");
             logger.Log("/N_jh6?vO$-=9E/7_fND"); logger.Log("QCvL,cW6Cjs3lA4ySn/A");
-            /*VarwinBot_7da301c9_SayText*/((dynamic)Collection.Get(57)).VarwinBot_7da301c9_SayText(VString.Concat("Привет, я нашёл в лесу раненую собаку, помоги мне её вылечить, когда я увидел её в ней был дротик, видимо с ядом. Она еле стоит на ногах. Ей нужен: ", Zadanie_malchik.Value));
+            Collection.Get(57).VarwinBot_7da301c9_SayText(VString.Concat("Привет, я нашёл в лесу раненую собаку, помоги мне её вылечить, когда я увидел её в ней был дротик, видимо с ядом. Она еле стоит на ногах. Ей нужен: ", Zadanie_malchik.Value));
             logger.Log("adSnz8!Epis!/:v|Y_m0");
-            /*PanelText*/((dynamic)Collection.Get(65)).PanelText = VString.Concat("Жизни собаки:", System.Environment.NewLine, Zhizni.Value);
+            Collection.Get(65).PanelText = VString.Concat("Жизни собаки:", System.Environment.NewLine, Zhizni.Value);
             BlocklyLogger.ExitScope(logger);
             yield return null;
 

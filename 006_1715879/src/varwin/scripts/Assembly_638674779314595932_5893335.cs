@@ -24,7 +24,7 @@ namespace Varwin
 {
     public partial class LogicOfScene93 : SceneLogic
     {
-        private System.Collections.IEnumerator Zone_0_ObjectEnteredHandler1(Wrapper zoneTarget, Wrapper sender)
+        private IEnumerator Zone_0_ObjectEnteredHandler1(Wrapper zoneTarget, Wrapper sender)
         {
             IBlocklyLogger __logger1 = BlocklyLogger.EnterScope("0`5]ojvutl}62gl,ErCb");
             __logger1.Log("#m86:xtM/-}q#|]L[8Xx");

@@ -17,7 +17,7 @@ namespace Varwin.Types.SmallMineral_23ced407e6be46d5a6e48e8e19c7339a
 		 public SmallMineralWrapper(GameObject gameObject) : base(gameObject)
 		 {
 		     VarwinObjectDescriptor = gameObject.GetComponent<VarwinObjectDescriptor>();
-		     this.SmallMineral_0 = (global::Varwin.Types.SmallMineral_23ced407e6be46d5a6e48e8e19c7339a.SmallMineral)((Component)this.VarwinObjectDescriptor).GetComponentInChildren<global::Varwin.Public.VarwinObject>(true);
+		     SmallMineral_0 = (SmallMineral) VarwinObjectDescriptor.GetComponentInChildren<VarwinObject>(true);
 		 }
 		
 	}
