@@ -8,7 +8,7 @@ namespace Varwin
   {
       private IEnumerator scriptVisualIterator()
       {
-          IBlocklyScope __scope = BlocklyLogger.EnterScope("Tk`,7[RcoE:as[fY,x#Z");
+          IBlocklyLogger __scope = BlocklyLogger.EnterScope("Tk`,7[RcoE:as[fY,x#Z");
           __scope.Log("E.W:a3TJZ+9cQAyg*A)U");
           while (true)
           {

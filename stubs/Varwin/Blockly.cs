@@ -12,15 +12,10 @@ namespace Varwin
         void Log(string blockId);
     }
 
-    public interface IBlocklyScope
-    {
-        void Log(string blockId);
-    }
-
     // The editor's highlighting of the running blocks is the player's; this stand-in keeps no trace.
-    public class BlocklyLogger : IBlocklyLogger, IBlocklyScope
+    public class BlocklyLogger : IBlocklyLogger
     {
-        public static BlocklyLogger EnterScope(string blockId) => new BlocklyLogger();
+        public static IBlocklyLogger EnterScope(string blockId) => new BlocklyLogger();
 
         public static void ExitScope(IBlocklyLogger logger) { }
 

@@ -13,7 +13,7 @@ namespace Varwin
 		private IEnumerator SafeZoneLoop()
 		{
 
-			    BlocklyLogger logger = BlocklyLogger.EnterScope("YcOrqpuNArUX@Khks@z!");
+			    IBlocklyLogger logger = BlocklyLogger.EnterScope("YcOrqpuNArUX@Khks@z!");
 				logger.Log(":83_E{XNoQex@#3qT!H0");
 
 				while (true)

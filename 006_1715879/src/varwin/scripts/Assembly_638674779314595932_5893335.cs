@@ -26,22 +26,22 @@ namespace Varwin
     {
         private IEnumerator Zone_0_ObjectEnteredHandler1(Wrapper zoneTarget, Wrapper sender)
         {
-            IBlocklyLogger __logger1 = BlocklyLogger.EnterScope("0`5]ojvutl}62gl,ErCb");
-            __logger1.Log("#m86:xtM/-}q#|]L[8Xx");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("0`5]ojvutl}62gl,ErCb");
+            logger.Log("#m86:xtM/-}q#|]L[8Xx");
             if (VCompare.NotEmpty(VCompare.Equals(zoneTarget, Lekarstvo_2.Value)))
             {
-                __logger1.Log("{`lQ~HR~(mIeWME$wWu~");
+                logger.Log("{`lQ~HR~(mIeWME$wWu~");
                 Collection.Get(57).VarwinBot_7da301c9_SayText("Спасибо, ты помог моей собаке");
-                __logger1.Log("Lj~CO9Z9+_GS}JL!-AiZ");
+                logger.Log("Lj~CO9Z9+_GS}JL!-AiZ");
                 zoneTarget.Deactivate();
-                __logger1.Log("Zi#nB*JJHdE@[9~J/8R}");
+                logger.Log("Zi#nB*JJHdE@[9~J/8R}");
                 yield return new WaitForSecondsRealtime(DynamicCast.ConvertToFloat(5));
-                __logger1.Log("N7n)vros3#eslCn_W*ll");
+                logger.Log("N7n)vros3#eslCn_W*ll");
                 yield return null;
                 Scene.Load(@"2797a19f-a605-45db-9535-02d0776f60d2");
             }
 
-            BlocklyLogger.ExitScope(__logger1);
+            BlocklyLogger.ExitScope(logger);
         }
     }
 }
