@@ -8,7 +8,6 @@ namespace TMPro { public class Placeholder { } }
 namespace UnityEngine.Events { public class Placeholder { } }
 namespace UnityEngine.Networking { public class Placeholder { } }
 namespace UnityEngine.XR { public class Placeholder { } }
-namespace VarwinCore { public class Placeholder { } }
 namespace Varwin.Alerts { public class Placeholder { } }
 namespace Varwin.Core.Networking { public class Placeholder { } }
 namespace Varwin.Data.ServerData { public class Placeholder { } }
