@@ -6,7 +6,7 @@ namespace Varwin
 {
   public partial class LogicOfScene93
   {
-      private IEnumerator scriptVisualIterator()
+      private IEnumerator MakeMedicines()
       {
           IBlocklyLogger __scope = BlocklyLogger.EnterScope("Tk`,7[RcoE:as[fY,x#Z");
           __scope.Log("E.W:a3TJZ+9cQAyg*A)U");

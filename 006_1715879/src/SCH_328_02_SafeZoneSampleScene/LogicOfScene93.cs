@@ -10,7 +10,7 @@ namespace Varwin
 {
     public partial class LogicOfScene93 : SceneLogic
     {
-		private IEnumerator SafeZoneLoop()
+		private IEnumerator MakeItems()
 		{
 
 			    IBlocklyLogger logger = BlocklyLogger.EnterScope("YcOrqpuNArUX@Khks@z!");

@@ -10,7 +10,7 @@ namespace Varwin
 {
     public partial class LogicOfScene93 : SceneLogic
     {
-		public IEnumerator Peredvigaetsia()
+		public IEnumerator WatchLives()
 		{
 			var logger = BlocklyLogger.EnterScope("T~%7$-yoqcy:!9H*n.nl");
 			logger.Log("Z#8yZjr`xTje{.-(L$jx");
@@ -31,7 +31,7 @@ namespace Varwin
 				}
 			}
 			}
-		public IEnumerator Starg()
+		public IEnumerator Countdown()
 		{
 			var logger = BlocklyLogger.EnterScope("%A5hi+40IKLADV7$~Jix");
 			logger.Log("LikBoD?.UF~UjTRgD5[{");

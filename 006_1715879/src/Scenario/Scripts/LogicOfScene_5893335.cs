@@ -82,13 +82,13 @@ namespace Varwin
             Random.ValueChanged += OnValueChanged__Random;
             Lekarstvo.ValueChanged += OnValueChanged__Lekarstvo;
             Zadanie.ValueChanged += OnValueChanged__Zadanie;
-            StartCoroutine(Procedure_7da301c9___1());
-            StartCoroutine(Procedure_7da301c9___2());
-            StartCoroutine(SafeZoneLoop());
-            StartCoroutine(scriptVisualIterator());
-            StartCoroutine(Peredvigaetsia());
-            StartCoroutine(Starg());
-            StartCoroutine(Procedure_2577927d___6());
+            StartCoroutine(TurnGravityOff());
+            StartCoroutine(GreetPlayer());
+            StartCoroutine(MakeItems());
+            StartCoroutine(MakeMedicines());
+            StartCoroutine(WatchLives());
+            StartCoroutine(Countdown());
+            StartCoroutine(SetTotalTime());
         }
 
         #region Init
@@ -102,9 +102,9 @@ namespace Varwin
         }
         #endregion
         #region Scene Logic
-        #region Procedure_7da301c9___1
+        #region TurnGravityOff
 
-        private IEnumerator Procedure_7da301c9___1()
+        private IEnumerator TurnGravityOff()
         {
             IBlocklyLogger logger = BlocklyLogger.EnterScope("oL80YO81|_olC|Vj/#N6");
             logger.Log("cY6G~uY~mK5CqmqGA/tP"); Collection.Get(2).GravitySetter = DynamicValueDictionary.Get("Varwin.Types.Player_02ee52372e1f4808989462dffbeee1a2.Player.Gravity.GravityOff");
@@ -114,9 +114,9 @@ namespace Varwin
         }
         #endregion
 
-        #region Procedure_7da301c9___2
+        #region GreetPlayer
 
-        private IEnumerator Procedure_7da301c9___2()
+        private IEnumerator GreetPlayer()
         {
             IBlocklyLogger logger = BlocklyLogger.EnterScope("brn9]w:d?Ko7#{P.1I`5");
             logger.Log("/N_jh6?vO$-=9E/7_fND"); logger.Log("QCvL,cW6Cjs3lA4ySn/A");
@@ -129,9 +129,9 @@ namespace Varwin
         }
         #endregion
 
-        #region Procedure_2577927d___6
+        #region SetTotalTime
 
-        private IEnumerator Procedure_2577927d___6()
+        private IEnumerator SetTotalTime()
         {
             IBlocklyLogger logger = BlocklyLogger.EnterScope("Oq/n;Ji{,[3A4/9w`,E`");
             logger.Log("o!}{C;fCKg.|HnL5=iFh"); Obshchee_vremya.Value = 240;
